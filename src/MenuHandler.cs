@@ -52,7 +52,7 @@ public class MenuHandler : MonoBehaviour, IGSSInAppPurchases
 	void Start () 
 	{
 		totalLevelsUnlocked = PlayerPrefs.GetInt (MyPlayerPrefs.levelsUnlocked, 1);
-		for (int i = 0; i < totalLevelsUnlocked; i++) 
+		for (int i = 0; i < totalLevelsUnlocked && i < Locks.Length; i++) 
 		{
 			Locks [i].SetActive (false);
 			watchVideosButton [i].SetActive (false);

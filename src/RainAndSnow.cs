@@ -12,7 +12,7 @@ public class RainAndSnow : MonoBehaviour
 
 	void Start () 
 	{
-		
+		CommonSettings ();
 	}
 	
 	void CommonSettings ()
