@@ -66,12 +66,13 @@ public static class Host
 		return Report ();
 	}
 
+	// A button's method on the scene's scripts; the store's answers are not taps.
 	static void Tap (string methodName, string[] args)
 	{
 		foreach (MonoBehaviour script in Engine.objects.SelectMany (o => o.components.OfType<MonoBehaviour> ()))
 		{
 			MethodInfo method = script.GetType ().GetMethod (methodName);
-			if (method != null && method.DeclaringType == script.GetType ())
+			if (method != null && method.DeclaringType == script.GetType () && typeof (IGSSInAppPurchases).GetMethod (methodName) == null)
 			{
 				object[] values = method.GetParameters ().Select ((p, i) => Convert.ChangeType (args[i], p.ParameterType)).ToArray ();
 				method.Invoke (script, BindingFlags.DoNotWrapExceptions, null, values, null);

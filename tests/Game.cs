@@ -11,6 +11,7 @@ public class Game
 	{
 		PlayerPrefs.DeleteAll ();
 		Time.timeScale = 1;
+		Engine.lines.Clear ();
 		typeof (MyGameConstants).TypeInitializer.Invoke (null, null);
 		Host.Start ();
 	}

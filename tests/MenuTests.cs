@@ -130,6 +130,7 @@ public class MenuTests : Game
 	{
 		string prefix = "com.examplestudio.touristbus.highway.driver.sim.";
 		Assert.Contains ("store: " + prefix + "removeads not paid", Run ("InAppsButtonClicked removeads", "InAppsButtonClicked unlockall"));
+		Assert.Throws<System.MissingMethodException> (() => Run ("PurchaseSuccessful " + prefix + "removeads"));
 		Assert.True (menu.removeAdsButton.activeSelf && menu.unlockAllButton.activeSelf);
 		Assert.Contains ("ad: interstitial 1", Run ("PlayButtonClicked", "BackButtonLevelSelectionClicked"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Bus2"));
