@@ -117,6 +117,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
+		const BindingFlags anyInstanceMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		internal bool awake, started, onEnableCalled;
 
 		internal void Switch (bool on)
@@ -135,7 +136,7 @@ namespace UnityEngine
 
 		internal bool Call (string methodName, object value = null)
 		{
-			MethodInfo method = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo method = GetType ().GetMethod (methodName, anyInstanceMethod);
 			if (method == null)
 			{
 				return false;
@@ -157,7 +158,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine (string methodName)
 		{
-			return StartCoroutine ((IEnumerator)GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke (this, null));
+			return StartCoroutine ((IEnumerator)GetType ().GetMethod (methodName, anyInstanceMethod).Invoke (this, null));
 		}
 
 		public Coroutine StartCoroutine (IEnumerator routine)
