@@ -88,8 +88,9 @@ public static class Host
 		Engine.lines.Clear ();
 		MonoBehaviour handler = Engine.objects[0].GetComponent<MonoBehaviour> ();
 		var shows = handler.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Select (f => f.GetValue (handler) as GameObject).Where (o => o != null && o.activeInHierarchy).Select (o => o.name);
-		var texts = Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<Text> ()).Select (t => t.gameObject.name + " \"" + t.text + "\"");
-		var fills = Engine.objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<Image> ()).Where (i => i.fillAmount < 1).Select (i => i.gameObject.name + " " + i.fillAmount.ToString ("0.00"));
+		GameObject[] active = Engine.objects.Where (o => o.activeInHierarchy).ToArray ();
+		var texts = active.SelectMany (o => o.components.OfType<Text> ()).Select (t => t.gameObject.name + " \"" + t.text + "\"");
+		var fills = active.SelectMany (o => o.components.OfType<Image> ()).Where (i => i.fillAmount < 1).Select (i => i.gameObject.name + " " + i.fillAmount.ToString ("0.00"));
 		return lines + "scene " + Engine.scene + " | shows: " + string.Join (", ", shows.Concat (fills)) + " | " + string.Join (", ", texts)
 			+ " | XPs " + PlayerPrefs.GetInt (MyPlayerPrefs.XPs) + ", levels unlocked " + PlayerPrefs.GetInt (MyPlayerPrefs.levelsUnlocked, 1);
 	}
@@ -172,8 +173,9 @@ public static class Host
 			Make ("Bus" + i, i == 1, menu.buses.transform);
 		}
 		menu.rightButton = Add<Image> ("rightButton").gameObject;
-		menu.leftButton = Add<Image> ("leftButton").gameObject;
-		menu.leftButton.GetComponent<Image> ().enabled = false;
+		Image leftArrow = Add<Image> ("leftButton");
+		leftArrow.enabled = false;
+		menu.leftButton = leftArrow.gameObject;
 		menu.cost = new[] { 0, 2000, 4000, 6000 };
 		Fill (menu, "mainMenu", "removeAdsButton", "unlockAllButton");
 	}

@@ -38,7 +38,7 @@ namespace UnityEngine
 					o.Switch (true);
 				}
 			}
-			Start ();
+			Start (Scripts ());
 		}
 
 		static List<MonoBehaviour> Scripts ()
@@ -51,9 +51,9 @@ namespace UnityEngine
 			return script.enabled && script.gameObject.activeInHierarchy;
 		}
 
-		static void Start ()
+		static void Start (List<MonoBehaviour> scripts)
 		{
-			foreach (MonoBehaviour script in Scripts ())
+			foreach (MonoBehaviour script in scripts)
 			{
 				if (!script.started && Runs (script))
 				{
@@ -66,10 +66,11 @@ namespace UnityEngine
 		public static void Frame ()
 		{
 			Time.deltaTime = frameTime * Time.timeScale;
-			Start ();
-			foreach (MonoBehaviour script in Scripts ())
+			List<MonoBehaviour> scripts = Scripts ();
+			Start (scripts);
+			foreach (MonoBehaviour script in scripts)
 			{
-				if (Runs (script))
+				if (script.started && Runs (script))
 				{
 					script.Call ("Update");
 				}
