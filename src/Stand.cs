@@ -30,8 +30,8 @@ public class Stand : MonoBehaviour {
 	{
 		if (isInParking && !isParked) 
 		{
-			parkingImage.GetComponent<Image> ().fillAmount = parkingImage.GetComponent<Image> ().fillAmount + Time.deltaTime * fillingSpeed;
-			if (parkingImage.GetComponent<Image> ().fillAmount >= 1) 
+			parkingImage.fillAmount = parkingImage.fillAmount + Time.deltaTime * fillingSpeed;
+			if (parkingImage.fillAmount >= 1) 
 			{
 				isParked = true;
 			}
