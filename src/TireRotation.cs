@@ -7,6 +7,6 @@ public class TireRotation : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		transform.localEulerAngles = wheel.transform.localEulerAngles;
+		transform.localEulerAngles = wheel.localEulerAngles;
 	}
 }
