@@ -37,7 +37,7 @@ public class MenuHandler : MonoBehaviour, IGSSInAppPurchases
 		ConsoliPrefab.SetActive (true);
 		soundManager.PlayMainMenuMusic ();
 		MyGameConstants.isWatchVideoLevel = false;
-		PlayerPrefs.SetInt ("Bus1",1);
+		PlayerPrefs.SetInt (MyPlayerPrefs.Bus1,1);
 		selectedBusNum = 1;
 		Invoke ("ShowBanner", 5f);
 	}
